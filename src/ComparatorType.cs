@@ -1,0 +1,6 @@
+public enum ComparatorType
+{
+    GraterAndEqual,
+    Equal,
+    LowerAndEqual
+}

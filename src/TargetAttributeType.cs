@@ -1,0 +1,11 @@
+public enum TargetAttributeType
+{
+    None,
+    TaskName,
+    Owner,
+    ID,
+    Cost,
+    Start,
+    Duration,
+    Deadline
+}
