@@ -1,6 +1,6 @@
 public enum ComparatorType
 {
-    GraterAndEqual,
+    GreaterEqual,
     Equal,
     LowerAndEqual
 }

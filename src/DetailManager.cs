@@ -29,5 +29,6 @@ public class DetailManager : MonoBehaviour
 
     public void OnDetailClicked()
     {
+        EditHandler.Instance.OnBtnShow(taskData);
     }
 }

@@ -122,6 +122,7 @@ public class FileIO
         }
 
         TaskList = new List<TaskData>();
+        UserList = DataManager.UserList;
 
         for (int i = 1; i < lines.Length; i++)
         {

@@ -88,6 +88,6 @@ public class TaskManager : MonoBehaviour
 
     public void OnTaskClicked()
     {
-        
+        EditHandler.Instance.OnBtnShow(taskData);
     }
 }
