@@ -44,7 +44,7 @@ public class CreateUserHandler : MonoBehaviour
         // 设置数据
         if (UserAuthorization.SwitchUser(UserNameInput.text, PasswordInput.text) == DataManager.ModifyFlag.Error)
         {
-            Debug.Log("Register ERROR?");
+            NotificationHandler.Instance.ShowPanel("Wrong password... Unable to sign in.", "Unauthorized", false);
         }
 
         // 隐藏自己

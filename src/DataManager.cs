@@ -197,8 +197,11 @@ public class DataManager
         // check if current user still exist
         foreach (UserData user in UserList)
         {
-            if (user == UserAuthorization.currentUser)
+            if (user.name == UserAuthorization.currentUser.name)
+            {
+                UserAuthorization.currentUser = user;
                 return;
+            }
         }
 
         // otherwize, use user0 as the current user

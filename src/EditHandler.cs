@@ -72,7 +72,7 @@ public class EditHandler : MonoBehaviour
 
     public void OnBtnShow(TaskData data) 
     {
-        if (!UserAuthorization.currentUser.isHost && UserAuthorization.currentUser.name != data.owner.name)
+        if (UserAuthorization.currentUser == null || !UserAuthorization.currentUser.isHost && UserAuthorization.currentUser.name != data.owner.name)
         {
             NotificationHandler.Instance.ShowPanel("You cannot modify the task owned by other users.", "Unauthorized", false);
             return;

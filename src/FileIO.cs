@@ -127,18 +127,15 @@ public class FileIO
         for (int i = 1; i < lines.Length; i++)
         {
             // basic data
-            string[] psrInfo = lines[i].Split(',');
+            string[] psrInfo = SplitCSV(lines[i]);
             TaskData task = new TaskData();
 
-            // check if all info is presented
-            if (psrInfo.Length >= 7)
+            // check if all info is presented and its numbers are numbers
+            if (psrInfo.Length >= 7 && int.TryParse(psrInfo[1], out task.id) && int.TryParse(psrInfo[3], out task.start) &&
+                int.TryParse(psrInfo[5], out task.duration) && int.TryParse(psrInfo[6], out task.cost))
             {
                 task.name = psrInfo[0];
-                task.id = int.Parse(psrInfo[1]);
                 task.owner = FindUser(psrInfo[2]);
-                task.start = int.Parse(psrInfo[3]);
-                task.duration = int.Parse(psrInfo[5]);
-                task.cost = int.Parse(psrInfo[6]);
 
                 TaskList.Add(task);
             }
@@ -168,9 +165,9 @@ public class FileIO
         outputStr.Add("Task Name,ID,Leader,Start time,Deadline,Total time,Budget");
         foreach (TaskData task in datas)
         {
-            string str = task.name + "," +
+            string str = ToCSV(task.name) + "," +
                 task.id + "," +
-                task.owner.name + "," +
+                ToCSV(task.owner.name) + "," +
                 task.start + "," +
                 task.end + "," +
                 task.duration + "," +
@@ -183,5 +180,37 @@ public class FileIO
     public static bool WriteFilesCSV(in List<TaskData> datas, in List<UserData> users)
     {
         return WriteFilesCSV(FilePath, in datas, in users);
+    }
+
+    // a text with a comma or a quote goes in quotes, its quotes doubled
+    static string ToCSV(string text)
+    {
+        if (text.IndexOf(',') < 0 && text.IndexOf('"') < 0)
+            return text;
+        return "\"" + text.Replace("\"", "\"\"") + "\"";
+    }
+
+    // split a CSV line at the commas outside quotes
+    static string[] SplitCSV(string line)
+    {
+        List<string> fields = new List<string>();
+        string field = "";
+        bool quoted = false;
+        for (int i = 0; i < line.Length; i++)
+        {
+            if (line[i] == '"' && quoted && i + 1 < line.Length && line[i + 1] == '"')
+                field += line[i++];
+            else if (line[i] == '"' && (quoted || field.Length == 0))
+                quoted = !quoted;
+            else if (line[i] == ',' && !quoted)
+            {
+                fields.Add(field);
+                field = "";
+            }
+            else
+                field += line[i];
+        }
+        fields.Add(field);
+        return fields.ToArray();
     }
 }

@@ -180,6 +180,10 @@ public class PlannerTests
         }
         Do(clicks[0], "type EditPanel/TaskNameInput Kept", "click EditPanel OnBtnCancel");
         Assert.Equal("Edit2", DataManager.TaskList[0].name);
+
+        File.WriteAllText(dir + "/plan.gta", "{\"UserList\":[],\"TaskList\":[{\"id\":0,\"name\":\"Design\",\"owner\":{\"name\":\"ann\"}}]}");
+        Do("type ImportPanel/FilePathInput " + dir + "/plan", "click ImportPanel OnBtnImport", clicks[0]);
+        Assert.Contains("You cannot modify the task owned by other users.", Show());
     }
 
     [Fact]
@@ -256,6 +260,11 @@ public class PlannerTests
         Assert.Contains("UserSwitch: (ann) | + New User", shown);
         Assert.Equal("ann", UserAuthorization.currentUser.name);
         Assert.True(UserAuthorization.currentUser.isHost);
+
+        NewUser("bob");
+        Do("click ExportPanel OnBtnExport", "click ImportPanel OnBtnImport");
+        Assert.Contains("UserSwitch: ann | (bob) | + New User", Show());
+        Assert.False(UserAuthorization.currentUser.isHost);
     }
 
     [Fact]
@@ -266,6 +275,13 @@ public class PlannerTests
         Do("type ExportPanel/FilePathInput " + dir + "/plan", "click ExportPanel OnBtnExport_CSV");
         Assert.Equal(new[] { "Task Name,ID,Leader,Start time,Deadline,Total time,Budget", "Design,0,ann,2,7,5,100" },
             File.ReadAllLines(dir + "/plan.csv"));
+
+        NewTask("Build, \"fast\"", 7, 3, "50");
+        Do("click ExportPanel OnBtnExport_CSV");
+        NewTask("Extra", 0, 1, "0");
+        Do("type ImportPanel/FilePathInput " + dir + "/plan", "click ImportPanel OnBtnImport_CSV");
+        Assert.Equal(new[] { "Design", "Build, \"fast\"" }, DataManager.TaskList.Select(t => t.name));
+        Assert.Equal(50, DataManager.TaskList[1].cost);
     }
 
     [Fact]
