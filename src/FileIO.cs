@@ -130,12 +130,15 @@ public class FileIO
             string[] psrInfo = SplitCSV(lines[i]);
             TaskData task = new TaskData();
 
-            // check if all info is presented and its numbers are numbers
-            if (psrInfo.Length >= 7 && int.TryParse(psrInfo[1], out task.id) && int.TryParse(psrInfo[3], out task.start) &&
-                int.TryParse(psrInfo[5], out task.duration) && int.TryParse(psrInfo[6], out task.cost))
+            // check if all info is presented
+            if (psrInfo.Length >= 7 && int.TryParse(psrInfo[1], out _) && int.TryParse(psrInfo[3], out _) && int.TryParse(psrInfo[5], out _) && int.TryParse(psrInfo[6], out _))
             {
                 task.name = psrInfo[0];
+                task.id = int.Parse(psrInfo[1]);
                 task.owner = FindUser(psrInfo[2]);
+                task.start = int.Parse(psrInfo[3]);
+                task.duration = int.Parse(psrInfo[5]);
+                task.cost = int.Parse(psrInfo[6]);
 
                 TaskList.Add(task);
             }
