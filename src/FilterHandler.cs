@@ -44,8 +44,6 @@ public class FilterHandler : MonoBehaviour
 
     public void OnBtnConfirm()
     {
-        ComparatorType _Comparator = (ComparatorType)ComparatorDropdown.value;
-        string _FiltString = StringInput.text;
         int _FiltNumber = 0;
         if (!int.TryParse(NumericInput.text, out _FiltNumber))
         {
@@ -54,8 +52,8 @@ public class FilterHandler : MonoBehaviour
         Debug.Log(_FiltNumber.ToString());
 
         DataFilter.filtType = (TargetAttributeType)TargetAttributeDropdown.value;
-        DataFilter.Comparator = _Comparator;
-        DataFilter.filtString = _FiltString;
+        DataFilter.Comparator = (ComparatorType)ComparatorDropdown.value;
+        DataFilter.filtString = StringInput.text;
         DataFilter.filtNumber = _FiltNumber;
 
         DataFilter.UpdateData();
