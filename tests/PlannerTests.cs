@@ -55,7 +55,7 @@ public class PlannerTests
         "type CreatePanel/DurationInput " + duration, "type CreatePanel/BudgetInput " + budget, "click CreatePanel OnBtnCreate");
 
     [Fact]
-    public void Job01_WithNoUsersTheFirstUserPanelOpensByItself()
+    public void WithNoUsersTheFirstUserPanelOpensByItself()
     {
         string shown = Show();
         Assert.Contains("FirstUserNameInput: []", shown);
@@ -63,7 +63,7 @@ public class PlannerTests
     }
 
     [Fact]
-    public void Job02_TheFirstUserIsTheHostAndListed()
+    public void TheFirstUserIsTheHostAndListed()
     {
         FirstUser();
         string shown = Show();
@@ -73,7 +73,7 @@ public class PlannerTests
     }
 
     [Fact]
-    public void Job03_AnotherUserIsAddedFromTheDropdown()
+    public void AnotherUserIsAddedFromTheDropdown()
     {
         FirstUser();
         Do("pick UserSwitch 1");
@@ -86,7 +86,7 @@ public class PlannerTests
     }
 
     [Fact]
-    public void Job04_SwitchingUserAsksTheirPassword()
+    public void SwitchingUserAsksTheirPassword()
     {
         FirstUser();
         NewUser("bob");
@@ -109,7 +109,7 @@ public class PlannerTests
     }
 
     [Fact]
-    public void Job05_ATaskIsCreatedAndABudgetThatIsNoNumberCountsZero()
+    public void ATaskIsCreatedAndABudgetThatIsNoNumberCountsZero()
     {
         FirstUser();
         Do("click CreatePanel OnBtnShow");
@@ -124,7 +124,7 @@ public class PlannerTests
     }
 
     [Fact]
-    public void Job06_TheChartShowsBarsDetailsAndWeeks()
+    public void TheChartShowsBarsDetailsAndWeeks()
     {
         FirstUser();
         NewTask("Design", 2, 5, "100");
@@ -144,14 +144,14 @@ public class PlannerTests
     }
 
     [Fact]
-    public void Job07_TheWeekHeaderFollowsTheChartSideways()
+    public void TheWeekHeaderFollowsTheChartSideways()
     {
         Do("move Chart/Tasks -150 40");
         Assert.Contains("Weeks: position -150 0", Show());
     }
 
     [Fact]
-    public void Job08_ATaskIsEditedFromItsBarItsLabelOrItsDetailRow()
+    public void ATaskIsEditedFromItsBarItsLabelOrItsDetailRow()
     {
         FirstUser();
         NewTask("Design", 2, 5, "100");
@@ -187,7 +187,7 @@ public class PlannerTests
     }
 
     [Fact]
-    public void Job09_ATaskIsDeletedFromTheEditPanel()
+    public void ATaskIsDeletedFromTheEditPanel()
     {
         FirstUser();
         NewTask("Design", 2, 5, "100");
@@ -201,7 +201,7 @@ public class PlannerTests
     }
 
     [Fact]
-    public void Job10_TheChartIsFilteredByTextOrNumber()
+    public void TheChartIsFilteredByTextOrNumber()
     {
         FirstUser();
         NewTask("Design", 2, 5, "100");
@@ -231,7 +231,7 @@ public class PlannerTests
     }
 
     [Fact]
-    public void Job11_ThePlanIsSavedAsGta()
+    public void ThePlanIsSavedAsGta()
     {
         FirstUser();
         NewTask("Design", 2, 5, "100");
@@ -242,7 +242,7 @@ public class PlannerTests
     }
 
     [Fact]
-    public void Job12_AGtaFileIsOpenedAndAMissingOneChangesNothing()
+    public void AGtaFileIsOpenedAndAMissingOneChangesNothing()
     {
         FirstUser();
         NewTask("Design", 2, 5, "100");
@@ -268,7 +268,7 @@ public class PlannerTests
     }
 
     [Fact]
-    public void Job13_ThePlanIsExportedAsCsv()
+    public void ThePlanIsExportedAsCsv()
     {
         FirstUser();
         NewTask("Design", 2, 5, "100");
@@ -285,7 +285,7 @@ public class PlannerTests
     }
 
     [Fact]
-    public void Job14_ACsvFileIsImportedAndANewLeaderBecomesAUser()
+    public void ACsvFileIsImportedAndANewLeaderBecomesAUser()
     {
         FirstUser();
         NewTask("Old", 0, 3, "1");
@@ -305,7 +305,7 @@ public class PlannerTests
     }
 
     [Fact]
-    public void Job15_ANewEmptyPlanFileEmptiesThePlanAndAsksForTheFirstUser()
+    public void ANewEmptyPlanFileEmptiesThePlanAndAsksForTheFirstUser()
     {
         FirstUser();
         NewTask("Design", 2, 5, "100");
